@@ -1,7 +1,7 @@
 /* Stand-in for the engine, which these machines lack; not part of the library.
  * A plain native COM object: it hands out one connection point for _IMPEvents, calls the sinks
  * advised there when engine_raise asks it to, and serves IImageCollection with the page images
- * that it reported ready. The COM layout follows what Mono expects (see the README). */
+ * that it reported ready. Its COM layout (vtable slots, BSTR, VARIANT) is the one Mono uses on Linux. */
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
