@@ -725,12 +725,10 @@ namespace MP_CORELib
     /// </summary>
     private void Init()
     {
-      System.Runtime.InteropServices.ComTypes.IConnectionPoint oCP=null;
-      // Byte-array form of the interface ID requested from the container. If the container does
-      // not support it, FindConnectionPoint throws and no connection point is stored.
-      Guid iid=new Guid(new byte[]{0xC5, 0xF6, 0xDA, 0xBC, 0xA2, 0x8C, 0xEA, 0x4E, 0xA2, 0x99, 0x45, 0xF0, 0xFE, 0x03, 0x65, 0xF5});
-      m_ConnectionPointContainer.FindConnectionPoint(ref iid, out oCP);
-      m_ConnectionPoint=(System.Runtime.InteropServices.ComTypes.IConnectionPoint)oCP;
+      // The interface ID requested from the container. If the container does not support it,
+      // FindConnectionPoint throws and no connection point is stored.
+      Guid iid=typeof(_IMPEvents).GUID;
+      m_ConnectionPointContainer.FindConnectionPoint(ref iid, out m_ConnectionPoint);
 
       // Created after the lookup, so a failed lookup leaves the list unset as well.
       m_aEventSinkHelpers=new System.Collections.ArrayList();
