@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
 namespace MP_CORELib
 {
   internal sealed partial class _IMPEvents_EventProvider:_IMPEvents_Event, IDisposable
@@ -698,16 +699,16 @@ namespace MP_CORELib
     /// <summary>
     /// Set once by the constructor; Init asks it for the connection point whenever none is held.
     /// </summary>
-    private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+    private IConnectionPointContainer m_ConnectionPointContainer;
     /// <summary>
     /// Holds the sinks of every event kind; null before the first add and after the last removal.
     /// </summary>
-    private System.Collections.ArrayList m_aEventSinkHelpers;
+    private ArrayList m_aEventSinkHelpers;
     /// <summary>
     /// One connection point shared by all twelve events; each sink's cookie identifies its own
     /// connection on it.
     /// </summary>
-    private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+    private IConnectionPoint m_ConnectionPoint;
     #endregion
 
     #region Helper Methods
@@ -718,7 +719,7 @@ namespace MP_CORELib
     /// </summary>
     public _IMPEvents_EventProvider(object container)
     {
-      m_ConnectionPointContainer=(System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
+      m_ConnectionPointContainer=(IConnectionPointContainer)container;
     }
     /// <summary>
     /// Replaces the sink list with an empty one, so it must only run while no sinks are registered.
@@ -731,7 +732,7 @@ namespace MP_CORELib
       m_ConnectionPointContainer.FindConnectionPoint(ref iid, out m_ConnectionPoint);
 
       // Created after the lookup, so a failed lookup leaves the list unset as well.
-      m_aEventSinkHelpers=new System.Collections.ArrayList();
+      m_aEventSinkHelpers=new ArrayList();
     }
 
     #endregion
